@@ -67,6 +67,7 @@ public class Program
             panel.SetActive(false);
             button.AddComponent<PanelButton>().textPanel = panel;
         }
+        Send("Awake");
         Send("Start");
     }
 

@@ -13,7 +13,7 @@ public class PlayerController : MonoBehaviour
     private Vector3 bottomLeftLimit;
     private Vector3 topRightLimit;
 
-    void Start()
+    void Awake()
     {
         instance = this;
         rb = GetComponent<Rigidbody2D>();
