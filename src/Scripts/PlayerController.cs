@@ -51,7 +51,6 @@ public class PlayerController : MonoBehaviour
         }
 
         float h = Input.GetAxis("Horizontal");
-        float vertical = Input.GetAxis("Vertical");
 
         rb.velocity = new Vector3(speed.x * h, rb.velocity.y, 0);
 
