@@ -1,4 +1,4 @@
-// Plays the game through the host as a player does, a row a job, and checks the last line it prints.
+// Plays the game through the host as a player does, a row a feature, and checks the last line it prints.
 using System;
 using System.IO;
 using UnityEngine;
